@@ -277,7 +277,7 @@ internal partial class Module1
 
     unsafe static internal int zpg(CDialog* b, uint nIDTemplate, CWnd* pParentWnd)
     {
-        return zpg(b, (ushort)nIDTemplate, pParentWnd);
+        return zpg(b, (sbyte*)(ushort)nIDTemplate, pParentWnd);
     }
 
     unsafe static internal CWnd* zph()

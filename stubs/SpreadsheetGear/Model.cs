@@ -121,6 +121,9 @@ namespace SpreadsheetGear
         /// <summary>The cell at a 0-based offset from the range's top-left cell.</summary>
         IRange this[int row, int column] { get; }
         IRange Cells { get; }
+        /// <summary>The 0-based row and column of the top-left cell.</summary>
+        int Row { get; }
+        int Column { get; }
         int RowCount { get; }
         int ColumnCount { get; }
         bool IsEntireRows { get; }
@@ -554,6 +557,8 @@ namespace SpreadsheetGear
         }
 
         public IRange Cells { get { return this; } }
+        public int Row { get { return Row1; } }
+        public int Column { get { return Column1; } }
         public int RowCount { get { return Row2 - Row1 + 1; } }
         public int ColumnCount { get { return Column2 - Column1 + 1; } }
         public bool IsEntireRows { get { return Column1 == 0 && Column2 == Worksheet.MaxColumns - 1; } }
