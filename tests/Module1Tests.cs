@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading;
@@ -267,5 +268,27 @@ public unsafe class Module1Tests
         Assert.Equal(3, Assert.Throws<CArchiveException>(() => Module1.SerializeElements(load, into, 16)).m_cause);
         Assert.Throws<ArgumentException>(() => Module1.SerializeElements(load, (sbyte*)null, 1));
         Module1.SerializeElements(load, (int*)null, 0);
+    }
+
+    [Fact]
+    public void Files_TempNamesCopiesMovesAndIniReading()
+    {
+        string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(folder);
+        sbyte* name = stackalloc sbyte[260];
+        Assert.Equal(1u, Module1.GetTempFileName(Ansi(folder), Ansi("ini"), 0, name));
+        Assert.Equal(2u, Module1.GetTempFileName(Ansi(folder), Ansi("ini"), 0, name));
+        string ini = new string(name);
+        File.WriteAllLines(ini, new[] { "[other]", "key=no", "[Host]", " Key = yes " });
+        sbyte* value = stackalloc sbyte[8];
+        Assert.Equal(3u, Module1.GetPrivateProfileString(Ansi("host"), Ansi("key"), Ansi("none"), value, 8, Ansi(ini)));
+        Assert.Equal("yes", new string(value));
+        Module1.GetPrivateProfileString(Ansi("host"), Ansi("missing"), Ansi("default"), value, 4, Ansi(ini));
+        Assert.Equal("def", new string(value));
+        Assert.Equal(1, Module1.CopyFile(Ansi(ini), Ansi(ini + ".copy"), 1));
+        Assert.Equal(0, Module1.CopyFile(Ansi(ini), Ansi(ini + ".copy"), 1));
+        Assert.Equal(1, Module1.MoveFile(Ansi(ini + ".copy"), Ansi(ini + ".moved")));
+        Assert.True(File.Exists(ini + ".moved"));
+        Directory.Delete(folder, true);
     }
 }

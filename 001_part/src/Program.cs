@@ -83,10 +83,10 @@ internal static unsafe class Program
         Add(tools, "Page setup...", control.ShowPageSetupDlg);
         Add(tools, "Range explorer...", control.ShowRangeExplorerDlg);
         Add(tools, "Workbook explorer...", control.ShowWorkbookExplorerDlg);
-        ToolStripMenuItem automatic = Add(tools, "Automatic calculation", () => { });
+        ToolStripMenuItem automatic = null;
+        automatic = Add(tools, "Automatic calculation", () => Module1.SetAutomaticCalculation((c_ManagedWorkbook*)record, automatic.Checked));
         automatic.CheckOnClick = true;
         automatic.Checked = true;
-        automatic.Click += delegate { Module1.SetAutomaticCalculation((c_ManagedWorkbook*)record, automatic.Checked); };
         Add(tools, "Colour selected cell...", delegate
         {
             using (ColorDialog colour = new ColorDialog())

@@ -382,7 +382,7 @@ internal unsafe partial class Module1
         if (uUnique == 0)
             File.Create(name).Dispose();
         CopyOut(name, lpTempFileName, 260);
-        return uUnique == 0 ? (uint)Convert.ToInt32(Path.GetFileNameWithoutExtension(name).Substring(prefix.Length), 16) : unique;
+        return unique;
     }
 
     /// <summary>Reads key = value under [section] of an INI file, or gives the default.</summary>
