@@ -1438,7 +1438,7 @@ internal partial class Module1
 
 	internal static unsafe int GetCount(CListBox* b)
 	{
-		return SendMessageA(*(HWND__**)((byte*)b + 32), 403u, 0u, 0);
+		return SendMessageA(*(HWND__**)((byte*)b + 32), 395u, 0u, 0);
 	}
 
 	internal static unsafe int GetSelItems(CListBox* b, int nMaxItems, int* rgIndex)

@@ -220,6 +220,7 @@ namespace MelmeVia.WorkbookControlLibrary
             }
             
             dlg.Close();
+            dlg.Dispose();
             dlg = null;
         }
 
@@ -299,6 +300,7 @@ namespace MelmeVia.WorkbookControlLibrary
             }
 
             dlg.Close();
+            dlg.Dispose();
             dlg = null;
         }
 
@@ -326,6 +328,7 @@ namespace MelmeVia.WorkbookControlLibrary
             }
 
             dlg.Close();
+            dlg.Dispose();
             dlg = null;
         }
 
@@ -356,6 +359,7 @@ namespace MelmeVia.WorkbookControlLibrary
                 if( dlg.ShiftVDir == DeleteInsertDlg.ShiftVDirection.ShiftUp )
                     range.Delete( DeleteShiftDirection.Up );
             }
+            dlg.Dispose();
         }
 
         public void EditInsert()
@@ -384,6 +388,7 @@ namespace MelmeVia.WorkbookControlLibrary
                 if (dlg.ShiftVDir == DeleteInsertDlg.ShiftVDirection.ShiftDown)
                     range.Insert(InsertShiftDirection.Down);
             }
+            dlg.Dispose();
         }
         #endregion Edit
 
@@ -483,8 +488,8 @@ namespace MelmeVia.WorkbookControlLibrary
         }
 
         /// <summary>
-        /// Looks for TreeViews exactly three control levels below the explorer. If NodeName matches
-        /// nothing, the selection is left unchanged.
+        /// Looks for TreeViews exactly three control levels below the explorer. If NodeName, or
+        /// SubNodeName below it, matches nothing, the selection is left unchanged.
         /// </summary>
         private void SelectWorkbookExplorerNode(WorkbookExplorer Explorer, string NodeName, string SubNodeName)
         {
@@ -521,6 +526,8 @@ namespace MelmeVia.WorkbookControlLibrary
                                             break;
                                     }
                                 }
+                                if (selNode == null)
+                                    continue;
                                 selNode.EnsureVisible();
                                 tv.SelectedNode = selNode;
                             }
