@@ -5,7 +5,6 @@ internal partial class Module1
 {
     unsafe internal static void znf(std.ms* _Alval, c_FASTTemplateUnit* _Pdest, c_FASTTemplateUnit* _Src)
     {
-        c_FASTTemplateUnit* b = _Pdest;
         bool c = false;
         // The flag is only set after the copy has finished; if the copy throws, the finally block
         // releases the destination.
@@ -23,22 +22,20 @@ internal partial class Module1
         {
             if (!c)
             {
-                delete((void*)b, (void*)_Pdest);
+                delete(_Pdest, _Pdest);
             }
         }
     }
 
     unsafe internal static c_FASTTemplateUnit* zng(std.ll* b, c_FASTTemplateUnit* _First, c_FASTTemplateUnit* _Last, c_FASTTemplateUnit* _Ptr)
     {
-        std._Nonscalar_ptr_iterator_tag c = default(std._Nonscalar_ptr_iterator_tag);
         // The allocator is taken from 12 bytes into the container record, and the copy uses the
         // nonscalar-pointer path.
-        return znv(_First, _Last, _Ptr, (std.ms*)((IntPtr)b + 12), 0, c);
+        return znv(_First, _Last, _Ptr, (std.ms*)((IntPtr)b + 12), 0, default(std._Nonscalar_ptr_iterator_tag));
     }
 
     unsafe internal static void zns(std.mf* _Alval, std.lq* _Pdest, std.qb* _Src)
     {
-        std.lq* b = _Pdest;
         bool c = false;
         try
         {
@@ -53,18 +50,13 @@ internal partial class Module1
         {
             if (!c)
             {
-                delete((void*)b, (void*)_Pdest);
+                delete(_Pdest, _Pdest);
             }
         }
     }
 
     unsafe internal static void znw(std.ms* _Alval, c_FASTTemplateUnit* _Pdest, c_FASTTemplateUnit* _Src)
     {
-        c_FASTTemplateUnit* b;
-        // The destination is saved before the try so that the finally block releases the same
-        // address it started with.
-        void* c = (void*)_Pdest;
-        b = _Pdest;
         bool h = false;
         try
         {
@@ -78,7 +70,7 @@ internal partial class Module1
         {
             if (!h)
             {
-                delete((void*)b, c);
+                delete(_Pdest, _Pdest);
             }
         }
     }
@@ -129,7 +121,7 @@ internal partial class Module1
     {
         // Returns true when the two 32-bit words at offsets 0 and 4 are equal, so a record whose
         // first and second fields match reads as true.
-        return (byte)(*(int*)b == *(int*)((IntPtr)b + 4) ? 1 : 0) != 0;
+        return *(int*)b == *(int*)((IntPtr)b + 4);
     }
 
     unsafe static internal void zoe()
@@ -245,16 +237,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     unsafe internal static bool yql(ATL.bb* str1, ATL.bb* str2)
     {
-        int b;
-        if (abft(str1, abfl((ATL.bd*)str2)) == 0)
-        {
-            b = 0;
-        }
-        else
-        {
-            b = 1;
-        }
-        return (byte)b != 0;
+        return abft(str1, abfl((ATL.bd*)str2)) != 0;
     }
 
     unsafe static internal void zpd()
@@ -526,7 +509,7 @@ internal partial class Module1
 
     internal static float powf(float _X, float _Y)
     {
-        return (float)System.Math.Pow((double)_X, (double)_Y);
+        return (float)System.Math.Pow(_X, _Y);
     }
 
     unsafe static internal CRect* yjg(CRect* c, int l, int t, int r, int b)
@@ -540,17 +523,8 @@ internal partial class Module1
 
     unsafe static internal void zrp(CDC* b, tagRECT* lpRect, CBrush* pBrush)
     {
-        void* c;
-        if (pBrush == null)
-        {
-            c = null;
-        }
-        else
-        {
-            // A null brush passes a null handle through rather than being dereferenced.
-            c = (void*)*(int*)((IntPtr)pBrush + 4);
-        }
-        FillRect(*(int*)((IntPtr)b + 4), lpRect, (HBRUSH__*)c);
+        // A null brush passes a null handle through rather than being dereferenced.
+        FillRect(*(int*)((IntPtr)b + 4), lpRect, pBrush == null ? null : (HBRUSH__*)*(int*)((IntPtr)pBrush + 4));
         return;
     }
 
@@ -644,7 +618,7 @@ internal partial class Module1
 
     internal static float fabs(float _X)
     {
-        return (float)System.Math.Abs((double)_X);
+        return System.Math.Abs(_X);
     }
 
     unsafe static internal void zsx()
@@ -705,14 +679,13 @@ internal partial class Module1
         }
         // An exponent of 0 leaves the result at 1 for any base.
         float c = 1.0f;
-        float h;
         // Square-and-multiply over the exponent's bits; for 3^5 (binary 101) the bits multiply in
         // 3 and 81, giving 243 after three passes.
         while (true)
         {
             if ((b & 1u) != 0u)
             {
-                c = (float)((double)c * (double)_X);
+                c = (float)((double)c * _X);
             }
             b = b >> 1;
             // Stopping before the final squaring keeps the base from being squared once more than
@@ -721,20 +694,11 @@ internal partial class Module1
             {
                 break;
             }
-            double i = (double)_X;
-            _X = (float)(i * i);
+            _X = (float)((double)_X * _X);
         }
         // A negative exponent takes the reciprocal at the end, so 2^-3 gives 1/8 = 0.125; a zero
         // base then gives infinity.
-        if (_Y < 0)
-        {
-            h = (float)(1.0 / (double)c);
-        }
-        else
-        {
-            h = (float)(double)c;
-        }
-        return h;
+        return _Y < 0 ? (float)(1.0 / c) : c;
     }
 
     internal static float pow(float _X, int _Y)
@@ -768,12 +732,12 @@ internal partial class Module1
 
     unsafe static internal int ztm(CFont* b, tagLOGFONTA* lpLogFont)
     {
-        return abhp((CGdiObject*)b, (void*)CreateFontIndirectA(lpLogFont));
+        return abhp((CGdiObject*)b, CreateFontIndirectA(lpLogFont));
     }
 
     unsafe static internal int ztn(CPen* b, int nPenStyle, int nWidth, tagLOGBRUSH* pLogBrush, int nStyleCount, uint* lpStyle)
     {
-        return abhp((CGdiObject*)b, (void*)ExtCreatePen((uint)nPenStyle, (uint)nWidth, pLogBrush, (uint)nStyleCount, lpStyle));
+        return abhp((CGdiObject*)b, ExtCreatePen((uint)nPenStyle, (uint)nWidth, pLogBrush, (uint)nStyleCount, lpStyle));
     }
 
     unsafe static internal void zto(ATL.CComBSTR* b)
@@ -789,45 +753,27 @@ internal partial class Module1
 
     internal static float log10(float _X)
     {
-        return (float)System.Math.Log10((double)_X);
+        return (float)System.Math.Log10(_X);
     }
 
     unsafe static internal int ztp(CRgn* b, int x1, int y1, int x2, int y2)
     {
-        return abhp((CGdiObject*)b, (void*)CreateRectRgn(x1, y1, x2, y2));
+        return abhp((CGdiObject*)b, CreateRectRgn(x1, y1, x2, y2));
     }
 
     unsafe static internal HRGN__* ztq(CRgn* b)
     {
-        int c;
-        if (b == null)
-        {
-            c = 0;
-        }
-        else
-        {
-            c = *(int*)((IntPtr)b + 4);
-        }
-        return (HRGN__*)c;
+        return b == null ? null : (HRGN__*)*(int*)((IntPtr)b + 4);
     }
 
     unsafe static internal void* ztu(CGdiObject* b)
     {
-        int c;
-        if (b == null)
-        {
-            c = 0;
-        }
-        else
-        {
-            c = *(int*)((IntPtr)b + 4);
-        }
-        return (void*)c;
+        return b == null ? null : (void*)*(int*)((IntPtr)b + 4);
     }
 
     unsafe static internal int ztn(CPen* b, int nPenStyle, int nWidth, uint crColor)
     {
-        return abhp((CGdiObject*)b, (void*)CreatePen(nPenStyle, nWidth, crColor));
+        return abhp((CGdiObject*)b, CreatePen(nPenStyle, nWidth, crColor));
     }
 
     unsafe static internal ATL._ATL_SAFE_ALLOCA_IMPL.bc* ztw(ATL._ATL_SAFE_ALLOCA_IMPL.bc* b)
@@ -861,12 +807,12 @@ internal partial class Module1
 
     unsafe static internal int zty(int* piResult, int iLeft, int iRight)
     {
-        long b = (long)iLeft * (long)iRight;
+        long b = (long)iLeft * iRight;
         // Adding 2^31 shifts the signed 64-bit product into the range 0 to 2^32-1 exactly when it
         // fits in an int; for example 65536 * 65536 = 2^32 falls outside and is rejected.
         if ((ulong)(b + 2147483648L) <= 4294967295L)
         {
-            *(int*)piResult = (int)b;
+            *piResult = (int)b;
             return 0;
         }
         // On overflow the result slot is left untouched and the HRESULT code is returned, so
@@ -921,18 +867,18 @@ internal partial class Module1
 
     internal static float atan(float _X)
     {
-        return (float)System.Math.Atan((double)_X);
+        return (float)System.Math.Atan(_X);
     }
 
     internal static float floor(float _X)
     {
-        return (float)System.Math.Floor((double)_X);
+        return (float)System.Math.Floor(_X);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     unsafe internal static bool ysr(sbyte* psz1, ATL.bb* str2)
     {
-        return (byte)(abft(str2, psz1) == 0 ? 1 : 0) != 0;
+        return abft(str2, psz1) == 0;
     }
 
     unsafe static internal int MessageBox(HWND__* hWnd, sbyte* lpText, sbyte* lpCaption, uint uType)
@@ -1016,24 +962,9 @@ internal partial class Module1
 
     unsafe static internal int zuv(CRgn* b, CRgn* pRgn1, CRgn* pRgn2, int nCombineMode)
     {
-        void* c, h;
-        if (pRgn2 == null)
-        {
-            h = null;
-        }
-        else
-        {
-            h = (void*)*(int*)((IntPtr)pRgn2 + 4);
-        }
-        if (pRgn1 == null)
-        {
-            c = null;
-        }
-        else
-        {
-            c = (void*)*(int*)((IntPtr)pRgn1 + 4);
-        }
-        return CombineRgn(*(int*)((IntPtr)b + 4), (HRGN__*)c, (HRGN__*)h, nCombineMode);
+        return CombineRgn(*(int*)((IntPtr)b + 4),
+            pRgn1 == null ? null : (HRGN__*)*(int*)((IntPtr)pRgn1 + 4),
+            pRgn2 == null ? null : (HRGN__*)*(int*)((IntPtr)pRgn2 + 4), nCombineMode);
     }
 
     unsafe static internal void zuz()
@@ -1074,21 +1005,12 @@ internal partial class Module1
 
     unsafe static internal HBRUSH__* zvf(CBrush* b)
     {
-        int c;
-        if (b == null)
-        {
-            c = 0;
-        }
-        else
-        {
-            c = *(int*)((IntPtr)b + 4);
-        }
-        return (HBRUSH__*)c;
+        return b == null ? null : (HBRUSH__*)*(int*)((IntPtr)b + 4);
     }
 
     unsafe static internal int zvg(CBrush* b, uint crColor)
     {
-        return abhp((CGdiObject*)b, (void*)CreateSolidBrush(crColor));
+        return abhp((CGdiObject*)b, CreateSolidBrush(crColor));
     }
 
     unsafe static internal void zvj()
@@ -1111,12 +1033,12 @@ internal partial class Module1
 
     internal static float abs(float _X)
     {
-        return (float)System.Math.Abs((double)_X);
+        return System.Math.Abs(_X);
     }
 
     internal static float fmod(float _X, float _Y)
     {
-        return (float)((double)_X % (double)_Y);
+        return _X % _Y;
     }
 
     unsafe static internal void zvm()
@@ -1226,7 +1148,7 @@ internal partial class Module1
 
     internal static float tan(float _X)
     {
-        return (float)System.Math.Tan((double)_X);
+        return (float)System.Math.Tan(_X);
     }
 
     unsafe static internal CSize* zru(CSize* b, int initCX, int initCY)
@@ -1260,41 +1182,37 @@ internal partial class Module1
 
     unsafe static internal void zwk(CRect* b)
     {
-        int c, h, i;
         // Swaps left with right and top with bottom where they are reversed, so a rect from
         // (10,20,0,5) becomes (0,5,10,20); rects already in order are left as they are.
         int l = *(int*)b;
-        i = *(int*)((IntPtr)b + 8);
-        int n;
+        int i = *(int*)((IntPtr)b + 8);
         if (l > i)
         {
-            int o = l;
             *(int*)b = i;
-            *(int*)((IntPtr)b + 8) = o;
+            *(int*)((IntPtr)b + 8) = l;
         }
-        h = *(int*)((IntPtr)b + 4);
-        c = *(int*)((IntPtr)b + 12);
+        int h = *(int*)((IntPtr)b + 4);
+        int c = *(int*)((IntPtr)b + 12);
         if (h > c)
         {
-            n = h;
             *(int*)((IntPtr)b + 4) = c;
-            *(int*)((IntPtr)b + 12) = n;
+            *(int*)((IntPtr)b + 12) = h;
         }
     }
 
     unsafe static internal int zwl(CRgn* b, int x1, int y1, int x2, int y2)
     {
-        return abhp((CGdiObject*)b, (void*)CreateEllipticRgn(x1, y1, x2, y2));
+        return abhp((CGdiObject*)b, CreateEllipticRgn(x1, y1, x2, y2));
     }
 
     unsafe static internal int zwm(CRgn* b, tagPOINT* lpPoints, int nCount, int nMode)
     {
-        return abhp((CGdiObject*)b, (void*)CreatePolygonRgn(lpPoints, nCount, nMode));
+        return abhp((CGdiObject*)b, CreatePolygonRgn(lpPoints, nCount, nMode));
     }
 
     internal static float sqrt(float _X)
     {
-        return (float)System.Math.Sqrt((double)_X);
+        return (float)System.Math.Sqrt(_X);
     }
 
     unsafe static internal void zwn()
@@ -1398,24 +1316,9 @@ internal partial class Module1
 
     unsafe static internal int zxf(CMenu* b, uint nPosition, uint nFlags, CBitmap* pBmpUnchecked, CBitmap* pBmpChecked)
     {
-        void* c, h;
-        if (pBmpChecked == null)
-        {
-            h = null;
-        }
-        else
-        {
-            h = (void*)*(int*)((IntPtr)pBmpChecked + 4);
-        }
-        if (pBmpUnchecked == null)
-        {
-            c = null;
-        }
-        else
-        {
-            c = (void*)*(int*)((IntPtr)pBmpUnchecked + 4);
-        }
-        return SetMenuItemBitmaps(*(int*)((IntPtr)b + 4), nPosition, nFlags, (HBITMAP__*)c, (HBITMAP__*)h);
+        return SetMenuItemBitmaps(*(int*)((IntPtr)b + 4), nPosition, nFlags,
+            pBmpUnchecked == null ? null : (HBITMAP__*)*(int*)((IntPtr)pBmpUnchecked + 4),
+            pBmpChecked == null ? null : (HBITMAP__*)*(int*)((IntPtr)pBmpChecked + 4));
     }
 
     unsafe static internal int zxg(CDC* b, int x1, int y1, int x2, int y2)
@@ -1429,36 +1332,18 @@ internal partial class Module1
         // whether it succeeded.
         void* c = GetStockObject(nIndex);
         *(int*)((IntPtr)b + 4) = (int)c;
-        int h;
-        if (c == null)
-        {
-            h = 0;
-        }
-        else
-        {
-            h = 1;
-        }
-        return h;
+        return c == null ? 0 : 1;
     }
 
     unsafe static internal int zxi(CBitmap* b, tagBITMAP* pBitMap)
     {
         // 24 is passed as the buffer size, so the caller's structure must be at least that large.
-        return GetObjectA(*(int*)((IntPtr)b + 4), 24, (void*)pBitMap);
+        return GetObjectA(*(int*)((IntPtr)b + 4), 24, pBitMap);
     }
 
     unsafe static internal CBitmap* zxj(CDC* b, CBitmap* pBitmap)
     {
-        void* c;
-        if (pBitmap == null)
-        {
-            c = null;
-        }
-        else
-        {
-            c = (void*)*(int*)((IntPtr)pBitmap + 4);
-        }
-        return (CBitmap*)abjn(*(int*)((IntPtr)b + 4), c);
+        return (CBitmap*)abjn(*(int*)((IntPtr)b + 4), pBitmap == null ? null : (void*)*(int*)((IntPtr)pBitmap + 4));
     }
 
     unsafe static internal int zxk(CBitmap* b, uint nIDResource)
@@ -1466,7 +1351,7 @@ internal partial class Module1
         // Resource ids are cut to 16 bits, so the part above 65535 is dropped before the resource
         // lookup.
         ushort c = (ushort)nIDResource;
-        return abhp((CGdiObject*)b, (void*)LoadBitmapW(AfxFindResourceHandle(c, 2), c));
+        return abhp((CGdiObject*)b, LoadBitmapW(AfxFindResourceHandle(c, 2), c));
     }
 
     unsafe static internal int zxl(CMenu* b, uint uItem, tagMENUITEMINFOA* lpMenuItemInfo, int fByPos)
@@ -1499,16 +1384,7 @@ internal partial class Module1
 
     unsafe static internal HMENU__* zxq(CMenu* b)
     {
-        int c;
-        if (b == null)
-        {
-            c = 0;
-        }
-        else
-        {
-            c = *(int*)((IntPtr)b + 4);
-        }
-        return (HMENU__*)c;
+        return b == null ? null : (HMENU__*)*(int*)((IntPtr)b + 4);
     }
 
     unsafe static internal int zxr(CMenu* b, uint nIDResource)
