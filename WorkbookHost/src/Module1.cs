@@ -79,20 +79,17 @@ internal partial class Module1
     {
         // Scales the value to one thousandth; for example 60000 becomes 60.
         cmi = cop * 0.001;
-        return;
     }
 
     unsafe static internal void zny()
     {
         // Halves the value derived above, so 60 becomes 30.
         cmk = cmi * 0.5;
-        return;
     }
 
     unsafe static internal void znz()
     {
         cmm = cop * 0.5;
-        return;
     }
 
     unsafe static internal void zoa()
@@ -100,20 +97,17 @@ internal partial class Module1
         // Multiplies by 1/60; for example 3600 becomes 60. This must run before the next step,
         // which reads its result.
         con = com * 1.6666666666666666E-2;
-        return;
     }
 
     unsafe static internal void zob()
     {
         // A second division by 60 follows the first, so 3600 ends up as 1.
         cop = con * 1.6666666666666666E-2;
-        return;
     }
 
     unsafe static internal void zoc()
     {
         cor = cop * 0.5;
-        return;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -127,19 +121,16 @@ internal partial class Module1
     unsafe static internal void zoe()
     {
         coz = crg * 0.001;
-        return;
     }
 
     unsafe static internal void zof()
     {
         cpb = coz * 0.5;
-        return;
     }
 
     unsafe static internal void zog()
     {
         cpd = crg * 0.5;
-        return;
     }
 
     unsafe static internal void zoh()
@@ -147,19 +138,16 @@ internal partial class Module1
         // This chain divides by 60 twice as well; run it before the steps below that read the
         // result.
         cre = crd * 1.6666666666666666E-2;
-        return;
     }
 
     unsafe static internal void zoi()
     {
         crg = cre * 1.6666666666666666E-2;
-        return;
     }
 
     unsafe static internal void zoj()
     {
         cri = crg * 0.5;
-        return;
     }
 
     unsafe static internal std.gf* zok(std.gf* b, std.gf* _Right)
@@ -177,19 +165,16 @@ internal partial class Module1
     unsafe static internal void zot()
     {
         crs = crr * 1.6666666666666666E-2;
-        return;
     }
 
     unsafe static internal void zou()
     {
         cru = crs * 1.6666666666666666E-2;
-        return;
     }
 
     unsafe static internal void zov()
     {
         crw = cru * 0.5;
-        return;
     }
 
     unsafe static internal SCDateTime* zow(SCDateTime* b, int Year, int Month, int Day, int Hour, int Minute, int Second)
@@ -201,37 +186,31 @@ internal partial class Module1
     unsafe static internal void zox()
     {
         csf = cum * 0.001;
-        return;
     }
 
     unsafe static internal void zoy()
     {
         csh = csf * 0.5;
-        return;
     }
 
     unsafe static internal void zoz()
     {
         csj = cum * 0.5;
-        return;
     }
 
     unsafe static internal void zpa()
     {
         cuk = cuj * 1.6666666666666666E-2;
-        return;
     }
 
     unsafe static internal void zpb()
     {
         cum = cuk * 1.6666666666666666E-2;
-        return;
     }
 
     unsafe static internal void zpc()
     {
         cuo = cum * 0.5;
-        return;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -243,19 +222,16 @@ internal partial class Module1
     unsafe static internal void zpd()
     {
         cxb = cxa * 1.6666666666666666E-2;
-        return;
     }
 
     unsafe static internal void zpe()
     {
         cxd = cxb * 1.6666666666666666E-2;
-        return;
     }
 
     unsafe static internal void zpf()
     {
         cxf = cxd * 0.5;
-        return;
     }
 
     unsafe static internal int zpg(CDialog* b, uint nIDTemplate, CWnd* pParentWnd)
@@ -288,7 +264,6 @@ internal partial class Module1
     unsafe static internal void zpl(CListBox* b)
     {
         SendMessageA(*(int*)((IntPtr)b + 32), 388, 0, 0);
-        return;
     }
 
     unsafe static internal int zpm(CWnd* b, sbyte* lpszText, sbyte* lpszCaption, uint nType)
@@ -310,7 +285,6 @@ internal partial class Module1
     {
         // Ignores the size arguments and only forwards the window to the shared handler.
         abip(b);
-        return;
     }
 
     unsafe static internal int zpq(CRect* b)
@@ -321,7 +295,6 @@ internal partial class Module1
     unsafe static internal void zpr(CWnd* b, uint nType, int cx, int cy)
     {
         abip(b);
-        return;
     }
 
     unsafe static internal int zps(CListBox* b)
@@ -337,7 +310,6 @@ internal partial class Module1
     unsafe static internal void zpu(CButton* b, int nCheck)
     {
         SendMessageA(*(int*)((IntPtr)b + 32), 241, (uint)nCheck, 0);
-        return;
     }
 
     unsafe static internal void zqc(CWnd* b, CDataExchange* pDX)
@@ -347,73 +319,61 @@ internal partial class Module1
     unsafe static internal void zqd(CWnd* b)
     {
         EnableWindow(*(int*)((IntPtr)b + 32), 0);
-        return;
     }
 
     unsafe static internal void zqe(CWnd* b)
     {
         EnableWindow(*(int*)((IntPtr)b + 32), 1);
-        return;
     }
 
     unsafe static internal void zqh()
     {
         dlz = dly * 1.6666666666666666E-2;
-        return;
     }
 
     unsafe static internal void zqi()
     {
         dmb = dlz * 1.6666666666666666E-2;
-        return;
     }
 
     unsafe static internal void zqj()
     {
         dmd = dmb * 0.5;
-        return;
     }
 
     unsafe static internal void zqk()
     {
         drv = dsd * 0.001;
-        return;
     }
 
     unsafe static internal void zql()
     {
         dsb = dsa * 1.6666666666666666E-2;
-        return;
     }
 
     unsafe static internal void zqm()
     {
         dsd = dsb * 1.6666666666666666E-2;
-        return;
     }
 
     unsafe static internal void zqn()
     {
         dsf = dsd * 0.5;
-        return;
     }
 
     unsafe static internal void zqp()
     {
         dwj = dwi * 1.6666666666666666E-2;
-        return;
     }
 
     unsafe static internal void zqq()
     {
         dwl = dwj * 1.6666666666666666E-2;
-        return;
     }
 
     unsafe static internal void zqr()
     {
         dwn = dwl * 0.5;
-        return;
     }
 
     unsafe static internal int zqs(CEdit* b)
@@ -424,7 +384,6 @@ internal partial class Module1
     unsafe static internal void zqt(CEdit* b, int nLines, int nChars)
     {
         SendMessageA(*(int*)((IntPtr)b + 32), 182, (uint)nChars, nLines);
-        return;
     }
 
     unsafe static internal int zqu(CEdit* b, int nIndex, sbyte* lpszBuffer, int nMaxLength)
@@ -456,7 +415,6 @@ internal partial class Module1
     unsafe static internal void zqz(CComboBox* b)
     {
         SendMessageA(*(int*)((IntPtr)b + 32), 331, 0, 0);
-        return;
     }
 
     unsafe static internal int zrc(a.eo* _Dest, sbyte* _Source)
@@ -474,37 +432,31 @@ internal partial class Module1
     unsafe static internal void zre()
     {
         dyj = dyt * 0.5;
-        return;
     }
 
     unsafe static internal void zrf()
     {
         dyl = dyt * 0.001;
-        return;
     }
 
     unsafe static internal void zrg()
     {
         dyn = dyl * 0.5;
-        return;
     }
 
     unsafe static internal void zrh()
     {
         dyr = dyq * 1.6666666666666666E-2;
-        return;
     }
 
     unsafe static internal void zri()
     {
         dyt = dyr * 1.6666666666666666E-2;
-        return;
     }
 
     unsafe static internal void zrj()
     {
         dyv = dyt * 0.5;
-        return;
     }
 
     internal static float powf(float _X, float _Y)
@@ -525,7 +477,6 @@ internal partial class Module1
     {
         // A null brush passes a null handle through rather than being dereferenced.
         FillRect(*(int*)((IntPtr)b + 4), lpRect, pBrush == null ? null : (HBRUSH__*)*(int*)((IntPtr)pBrush + 4));
-        return;
     }
 
     unsafe static internal CSize* zru(CSize* b)
@@ -554,19 +505,16 @@ internal partial class Module1
     unsafe static internal void zry()
     {
         elc = eli * 1.6666666666666666E-2;
-        return;
     }
 
     unsafe static internal void zrz()
     {
         ele = elc * 0.5;
-        return;
     }
 
     unsafe static internal void zsa()
     {
         eli = elh * 1.6666666666666666E-2;
-        return;
     }
 
     unsafe static internal int zsc(CWnd* b)
@@ -607,13 +555,11 @@ internal partial class Module1
     unsafe static internal void zsj(CWnd* b, CMenu* pPopupMenu, uint nIndex, int bSysMenu)
     {
         abip(b);
-        return;
     }
 
     unsafe static internal void zsk(CWnd* b)
     {
         BringWindowToTop(*(int*)((IntPtr)b + 32));
-        return;
     }
 
     internal static float fabs(float _X)
@@ -624,37 +570,31 @@ internal partial class Module1
     unsafe static internal void zsx()
     {
         fak = fay * 0.001;
-        return;
     }
 
     unsafe static internal void zsy()
     {
         fam = fak * 0.5;
-        return;
     }
 
     unsafe static internal void zsz()
     {
         fao = fay * 0.5;
-        return;
     }
 
     unsafe static internal void zta()
     {
         faw = fav * 1.6666666666666666E-2;
-        return;
     }
 
     unsafe static internal void ztb()
     {
         fay = faw * 1.6666666666666666E-2;
-        return;
     }
 
     unsafe static internal void ztc()
     {
         fba = fay * 0.5;
-        return;
     }
 
     unsafe static internal ATL.COleDateTime* ztd(ATL.COleDateTime* b, double dtSrc)
@@ -709,25 +649,21 @@ internal partial class Module1
     unsafe static internal void ztg()
     {
         fbr = fbx * 1.6666666666666666E-2;
-        return;
     }
 
     unsafe static internal void zth()
     {
         fbt = fbr * 0.5;
-        return;
     }
 
     unsafe static internal void zti()
     {
         fbx = fbw * 1.6666666666666666E-2;
-        return;
     }
 
     unsafe static internal void ztl()
     {
         fnr = fpk * 0.5;
-        return;
     }
 
     unsafe static internal int ztm(CFont* b, tagLOGFONTA* lpLogFont)
@@ -743,7 +679,6 @@ internal partial class Module1
     unsafe static internal void zto(ATL.CComBSTR* b)
     {
         SysFreeString(*(int*)b);
-        return;
     }
 
     unsafe static internal int DrawText(HDC__* hdc, sbyte* lpchText, int cchText, tagRECT* lprc, uint format)
@@ -901,56 +836,47 @@ internal partial class Module1
     unsafe static internal void zug()
     {
         fpk = fpy * 0.001;
-        return;
     }
 
     unsafe static internal void zuh()
     {
         fpm = fpk * 0.5;
-        return;
     }
 
     unsafe static internal void zui()
     {
         fpo = fpy * 0.5;
-        return;
     }
 
     unsafe static internal void zuj()
     {
         fps = fpy * 0.5;
-        return;
     }
 
     unsafe static internal void zuk()
     {
         fpw = fpv * 1.6666666666666666E-2;
-        return;
     }
 
     unsafe static internal void zul()
     {
         fpy = fpw * 1.6666666666666666E-2;
-        return;
     }
 
     unsafe static internal void zum(CRect* b, int x1, int y1, int x2, int y2)
     {
         SetRect((tagRECT*)b, x1, y1, x2, y2);
-        return;
     }
 
     unsafe static internal void zun(CRect* b, tagRECT* srcRect)
     {
         CopyRect((tagRECT*)b, srcRect);
-        return;
     }
 
     unsafe static internal void zur(CPoint* b, int X, int Y)
     {
         *(int*)b = X;
         *(int*)((IntPtr)b + 4) = Y;
-        return;
     }
 
     unsafe static internal CPoint* zus(CPoint* b)
@@ -970,37 +896,31 @@ internal partial class Module1
     unsafe static internal void zuz()
     {
         fsi = fst * 0.001;
-        return;
     }
 
     unsafe static internal void zva()
     {
         fsk = fsi * 0.5;
-        return;
     }
 
     unsafe static internal void zvb()
     {
         fsm = fst * 0.5;
-        return;
     }
 
     unsafe static internal void zvc()
     {
         fsr = fsq * 1.6666666666666666E-2;
-        return;
     }
 
     unsafe static internal void zvd()
     {
         fst = fsr * 1.6666666666666666E-2;
-        return;
     }
 
     unsafe static internal void zve()
     {
         fsv = fst * 0.5;
-        return;
     }
 
     unsafe static internal HBRUSH__* zvf(CBrush* b)
@@ -1016,19 +936,16 @@ internal partial class Module1
     unsafe static internal void zvj()
     {
         ftn = ftz * 0.5;
-        return;
     }
 
     unsafe static internal void zvk()
     {
         ftp = fts * 0.5;
-        return;
     }
 
     unsafe static internal void zvl()
     {
         fts = ftz * 0.001;
-        return;
     }
 
     internal static float abs(float _X)
@@ -1044,19 +961,16 @@ internal partial class Module1
     unsafe static internal void zvm()
     {
         ftx = ftw * 1.6666666666666666E-2;
-        return;
     }
 
     unsafe static internal void zvn()
     {
         ftz = ftx * 1.6666666666666666E-2;
-        return;
     }
 
     unsafe static internal void zvo()
     {
         fub = ftz * 0.5;
-        return;
     }
 
     unsafe static internal uint zvp(CListBox* b, int nIndex)
@@ -1072,7 +986,6 @@ internal partial class Module1
     unsafe static internal void zvr(CWnd* b, uint nIDEvent)
     {
         abip(b);
-        return;
     }
 
     unsafe static internal ATL.COleDateTime* ztd(ATL.COleDateTime* b)
@@ -1085,19 +998,16 @@ internal partial class Module1
     unsafe static internal void zvs()
     {
         gai = gah * 1.6666666666666666E-2;
-        return;
     }
 
     unsafe static internal void zvt()
     {
         gak = gai * 1.6666666666666666E-2;
-        return;
     }
 
     unsafe static internal void zvu()
     {
         gam = gak * 0.5;
-        return;
     }
 
     unsafe static internal int zvv(CComboBox* b, int nIndex, uint dwItemData)
@@ -1108,19 +1018,16 @@ internal partial class Module1
     unsafe static internal void zvw()
     {
         gbu = gbt * 1.6666666666666666E-2;
-        return;
     }
 
     unsafe static internal void zvx()
     {
         gbw = gbu * 1.6666666666666666E-2;
-        return;
     }
 
     unsafe static internal void zvy()
     {
         gby = gbw * 0.5;
-        return;
     }
 
     unsafe static internal uint zvz(CComboBox* b, int nIndex)
@@ -1131,19 +1038,16 @@ internal partial class Module1
     unsafe static internal void zwd()
     {
         geq = gep * 1.6666666666666666E-2;
-        return;
     }
 
     unsafe static internal void zwe()
     {
         ges = geq * 1.6666666666666666E-2;
-        return;
     }
 
     unsafe static internal void zwf()
     {
         gev = ges * 0.5;
-        return;
     }
 
     internal static float tan(float _X)
@@ -1166,7 +1070,6 @@ internal partial class Module1
     unsafe static internal void zwh(CRect* b, int x, int y)
     {
         OffsetRect((tagRECT*)b, x, y);
-        return;
     }
 
     unsafe static internal int zwi(CRgn* b, int x, int y)
@@ -1177,7 +1080,6 @@ internal partial class Module1
     unsafe static internal void zwj(CRect* b, int x, int y)
     {
         InflateRect((tagRECT*)b, x, y);
-        return;
     }
 
     unsafe static internal void zwk(CRect* b)
@@ -1218,7 +1120,6 @@ internal partial class Module1
     unsafe static internal void zwn()
     {
         gid = gij * 0.5;
-        return;
     }
 
     unsafe static internal CPoint* zus(CPoint* b, int initX, int initY)
@@ -1231,13 +1132,11 @@ internal partial class Module1
     unsafe static internal void zwo()
     {
         gih = gig * 1.6666666666666666E-2;
-        return;
     }
 
     unsafe static internal void zwp()
     {
         gij = gih * 1.6666666666666666E-2;
-        return;
     }
 
     unsafe static internal int zwq(CListBox* b, int nIndex, int bScroll)
@@ -1293,25 +1192,21 @@ internal partial class Module1
     unsafe static internal void zxb(CWnd* b, tagPOINT* lpPoint)
     {
         ClientToScreen(*(int*)((IntPtr)b + 32), lpPoint);
-        return;
     }
 
     unsafe static internal void zxc()
     {
         gkx = gld * 1.6666666666666666E-2;
-        return;
     }
 
     unsafe static internal void zxd()
     {
         gkz = gkx * 0.5;
-        return;
     }
 
     unsafe static internal void zxe()
     {
         gld = glc * 1.6666666666666666E-2;
-        return;
     }
 
     unsafe static internal int zxf(CMenu* b, uint nPosition, uint nFlags, CBitmap* pBmpUnchecked, CBitmap* pBmpChecked)
@@ -1367,19 +1262,16 @@ internal partial class Module1
     unsafe static internal void zxn()
     {
         gmf = gml * 1.6666666666666666E-2;
-        return;
     }
 
     unsafe static internal void zxo()
     {
         gmh = gmf * 0.5;
-        return;
     }
 
     unsafe static internal void zxp()
     {
         gml = gmk * 1.6666666666666666E-2;
-        return;
     }
 
     unsafe static internal HMENU__* zxq(CMenu* b)
