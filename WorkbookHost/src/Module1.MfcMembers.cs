@@ -38,7 +38,7 @@ internal partial class Module1
 	/// </summary>
 	internal static void UpdateGvg()
 	{
-		global::Module1.gvg = global::Module1.gvq * 0.5;
+		gvg = gvq * 0.5;
 	}
 
 	/// <summary>
@@ -47,12 +47,12 @@ internal partial class Module1
 	/// </summary>
 	internal static void UpdateGvi()
 	{
-		global::Module1.gvi = global::Module1.gvq * 0.001;
+		gvi = gvq * 0.001;
 	}
 
 	internal static void UpdateGvk()
 	{
-		global::Module1.gvk = global::Module1.gvi * 0.5;
+		gvk = gvi * 0.5;
 	}
 
 	/// <summary>
@@ -62,7 +62,7 @@ internal partial class Module1
 	/// </summary>
 	internal static void UpdateGvo()
 	{
-		global::Module1.gvo = global::Module1.gvn * 0.016666666666666666;
+		gvo = gvn * 0.016666666666666666;
 	}
 
 	/// <summary>
@@ -71,12 +71,12 @@ internal partial class Module1
 	/// </summary>
 	internal static void UpdateGvq()
 	{
-		global::Module1.gvq = global::Module1.gvo * 0.016666666666666666;
+		gvq = gvo * 0.016666666666666666;
 	}
 
 	internal static void UpdateGvs()
 	{
-		global::Module1.gvs = global::Module1.gvq * 0.5;
+		gvs = gvq * 0.5;
 	}
 
 	internal static unsafe int OnCreate(CWnd* b, tagCREATESTRUCTA* lpCreateStruct)
@@ -86,12 +86,12 @@ internal partial class Module1
 
 	internal static void UpdateHdo()
 	{
-		global::Module1.hdo = global::Module1.hej * 0.016666666666666666;
+		hdo = hej * 0.016666666666666666;
 	}
 
 	internal static void UpdateHdq()
 	{
-		global::Module1.hdq = global::Module1.hdo * 0.5;
+		hdq = hdo * 0.5;
 	}
 
 	/// <summary>
@@ -99,7 +99,7 @@ internal partial class Module1
 	/// </summary>
 	internal static void UpdateHej()
 	{
-		global::Module1.hej = global::Module1.hei * 0.016666666666666666;
+		hej = hei * 0.016666666666666666;
 	}
 
 	internal static unsafe void RemoveAll(CStringArray* b)
@@ -120,227 +120,227 @@ internal partial class Module1
 
 	internal static void UpdateHgg()
 	{
-		global::Module1.hgg = global::Module1.hgf * 0.016666666666666666;
+		hgg = hgf * 0.016666666666666666;
 	}
 
 	internal static void UpdateHgi()
 	{
-		global::Module1.hgi = global::Module1.hgg * 0.016666666666666666;
+		hgi = hgg * 0.016666666666666666;
 	}
 
 	internal static void UpdateHgk()
 	{
-		global::Module1.hgk = global::Module1.hgi * 0.5;
+		hgk = hgi * 0.5;
 	}
 
 	internal static void UpdateHgx()
 	{
-		global::Module1.hgx = global::Module1.hhh * 0.5;
+		hgx = hhh * 0.5;
 	}
 
 	internal static void UpdateHgz()
 	{
-		global::Module1.hgz = global::Module1.hhh * 0.001;
+		hgz = hhh * 0.001;
 	}
 
 	internal static void UpdateHhb()
 	{
-		global::Module1.hhb = global::Module1.hgz * 0.5;
+		hhb = hgz * 0.5;
 	}
 
 	internal static void UpdateHhf()
 	{
-		global::Module1.hhf = global::Module1.hhe * 0.016666666666666666;
+		hhf = hhe * 0.016666666666666666;
 	}
 
 	internal static void UpdateHhh()
 	{
-		global::Module1.hhh = global::Module1.hhf * 0.016666666666666666;
+		hhh = hhf * 0.016666666666666666;
 	}
 
 	internal static void UpdateHhj()
 	{
-		global::Module1.hhj = global::Module1.hhh * 0.5;
+		hhj = hhh * 0.5;
 	}
 
 	internal static void UpdateHnv()
 	{
-		global::Module1.hnv = global::Module1.hof * 0.5;
+		hnv = hof * 0.5;
 	}
 
 	internal static void UpdateHnx()
 	{
-		global::Module1.hnx = global::Module1.hof * 0.001;
+		hnx = hof * 0.001;
 	}
 
 	internal static void UpdateHnz()
 	{
-		global::Module1.hnz = global::Module1.hnx * 0.5;
+		hnz = hnx * 0.5;
 	}
 
 	internal static void UpdateHod()
 	{
-		global::Module1.hod = global::Module1.hoc * 0.016666666666666666;
+		hod = hoc * 0.016666666666666666;
 	}
 
 	internal static void UpdateHof()
 	{
-		global::Module1.hof = global::Module1.hod * 0.016666666666666666;
+		hof = hod * 0.016666666666666666;
 	}
 
 	internal static void UpdateHoh()
 	{
-		global::Module1.hoh = global::Module1.hof * 0.5;
+		hoh = hof * 0.5;
 	}
 
 	internal static void UpdateHtx()
 	{
-		global::Module1.htx = global::Module1.huh * 0.5;
+		htx = huh * 0.5;
 	}
 
 	internal static void UpdateHtz()
 	{
-		global::Module1.htz = global::Module1.huh * 0.001;
+		htz = huh * 0.001;
 	}
 
 	internal static void UpdateHub()
 	{
-		global::Module1.hub = global::Module1.htz * 0.5;
+		hub = htz * 0.5;
 	}
 
 	internal static void UpdateHuf()
 	{
-		global::Module1.huf = global::Module1.hue * 0.016666666666666666;
+		huf = hue * 0.016666666666666666;
 	}
 
 	internal static void UpdateHuh()
 	{
-		global::Module1.huh = global::Module1.huf * 0.016666666666666666;
+		huh = huf * 0.016666666666666666;
 	}
 
 	internal static void UpdateHuj()
 	{
-		global::Module1.huj = global::Module1.huh * 0.5;
+		huj = huh * 0.5;
 	}
 
 	internal static void UpdateHxu()
 	{
-		global::Module1.hxu = global::Module1.hye * 0.5;
+		hxu = hye * 0.5;
 	}
 
 	internal static void UpdateHxw()
 	{
-		global::Module1.hxw = global::Module1.hye * 0.001;
+		hxw = hye * 0.001;
 	}
 
 	internal static void UpdateHxy()
 	{
-		global::Module1.hxy = global::Module1.hxw * 0.5;
+		hxy = hxw * 0.5;
 	}
 
 	internal static void UpdateHyc()
 	{
-		global::Module1.hyc = global::Module1.hyb * 0.016666666666666666;
+		hyc = hyb * 0.016666666666666666;
 	}
 
 	internal static void UpdateHye()
 	{
-		global::Module1.hye = global::Module1.hyc * 0.016666666666666666;
+		hye = hyc * 0.016666666666666666;
 	}
 
 	internal static void UpdateHyg()
 	{
-		global::Module1.hyg = global::Module1.hye * 0.5;
+		hyg = hye * 0.5;
 	}
 
 	internal static void UpdateIat()
 	{
-		global::Module1.iat = global::Module1.ibd * 0.5;
+		iat = ibd * 0.5;
 	}
 
 	internal static void UpdateIav()
 	{
-		global::Module1.iav = global::Module1.ibd * 0.001;
+		iav = ibd * 0.001;
 	}
 
 	internal static void UpdateIax()
 	{
-		global::Module1.iax = global::Module1.iav * 0.5;
+		iax = iav * 0.5;
 	}
 
 	internal static void UpdateIbb()
 	{
-		global::Module1.ibb = global::Module1.iba * 0.016666666666666666;
+		ibb = iba * 0.016666666666666666;
 	}
 
 	internal static void UpdateIbd()
 	{
-		global::Module1.ibd = global::Module1.ibb * 0.016666666666666666;
+		ibd = ibb * 0.016666666666666666;
 	}
 
 	internal static void UpdateIbf()
 	{
-		global::Module1.ibf = global::Module1.ibd * 0.5;
+		ibf = ibd * 0.5;
 	}
 
 	internal static void UpdateIex()
 	{
-		global::Module1.iex = global::Module1.ifh * 0.5;
+		iex = ifh * 0.5;
 	}
 
 	internal static void UpdateIez()
 	{
-		global::Module1.iez = global::Module1.ifh * 0.001;
+		iez = ifh * 0.001;
 	}
 
 	internal static void UpdateIfb()
 	{
-		global::Module1.ifb = global::Module1.iez * 0.5;
+		ifb = iez * 0.5;
 	}
 
 	internal static void UpdateIff()
 	{
-		global::Module1.iff = global::Module1.ife * 0.016666666666666666;
+		iff = ife * 0.016666666666666666;
 	}
 
 	internal static void UpdateIfh()
 	{
-		global::Module1.ifh = global::Module1.iff * 0.016666666666666666;
+		ifh = iff * 0.016666666666666666;
 	}
 
 	internal static void UpdateIfj()
 	{
-		global::Module1.ifj = global::Module1.ifh * 0.5;
+		ifj = ifh * 0.5;
 	}
 
 	internal static void UpdateIjv()
 	{
-		global::Module1.ijv = global::Module1.ikf * 0.5;
+		ijv = ikf * 0.5;
 	}
 
 	internal static void UpdateIjx()
 	{
-		global::Module1.ijx = global::Module1.ikf * 0.001;
+		ijx = ikf * 0.001;
 	}
 
 	internal static void UpdateIjz()
 	{
-		global::Module1.ijz = global::Module1.ijx * 0.5;
+		ijz = ijx * 0.5;
 	}
 
 	internal static void UpdateIkd()
 	{
-		global::Module1.ikd = global::Module1.ikc * 0.016666666666666666;
+		ikd = ikc * 0.016666666666666666;
 	}
 
 	internal static void UpdateIkf()
 	{
-		global::Module1.ikf = global::Module1.ikd * 0.016666666666666666;
+		ikf = ikd * 0.016666666666666666;
 	}
 
 	internal static void UpdateIkh()
 	{
-		global::Module1.ikh = global::Module1.ikf * 0.5;
+		ikh = ikf * 0.5;
 	}
 
 	internal static unsafe uint GetMenuState(CMenu* b, uint nID, uint nFlags)
@@ -412,17 +412,17 @@ internal partial class Module1
 
 	internal static void UpdateIye()
 	{
-		global::Module1.iye = global::Module1.iyk * 0.5;
+		iye = iyk * 0.5;
 	}
 
 	internal static void UpdateIyi()
 	{
-		global::Module1.iyi = global::Module1.iyh * 0.016666666666666666;
+		iyi = iyh * 0.016666666666666666;
 	}
 
 	internal static void UpdateIyk()
 	{
-		global::Module1.iyk = global::Module1.iyi * 0.016666666666666666;
+		iyk = iyi * 0.016666666666666666;
 	}
 
 	internal static unsafe void SetLimitText(CEdit* b, uint nMax)
@@ -432,12 +432,12 @@ internal partial class Module1
 
 	internal static void UpdateIzi()
 	{
-		global::Module1.izi = global::Module1.izh * 0.016666666666666666;
+		izi = izh * 0.016666666666666666;
 	}
 
 	internal static void UpdateIzk()
 	{
-		global::Module1.izk = global::Module1.izi * 0.016666666666666666;
+		izk = izi * 0.016666666666666666;
 	}
 
 	internal static unsafe void SetSize(CSize* b, int CX, int CY)
@@ -459,17 +459,17 @@ internal partial class Module1
 
 	internal static void UpdateJbk()
 	{
-		global::Module1.jbk = global::Module1.jbj * 0.016666666666666666;
+		jbk = jbj * 0.016666666666666666;
 	}
 
 	internal static void UpdateJbm()
 	{
-		global::Module1.jbm = global::Module1.jbk * 0.016666666666666666;
+		jbm = jbk * 0.016666666666666666;
 	}
 
 	internal static void UpdateJbo()
 	{
-		global::Module1.jbo = global::Module1.jbm * 0.5;
+		jbo = jbm * 0.5;
 	}
 
 	internal static unsafe uint GetTempFileName(sbyte* lpPathName, sbyte* lpPrefixString, uint uUnique, sbyte* lpTempFileName)
@@ -487,67 +487,67 @@ internal partial class Module1
 
 	internal static void UpdateJfu()
 	{
-		global::Module1.jfu = global::Module1.jft * 0.016666666666666666;
+		jfu = jft * 0.016666666666666666;
 	}
 
 	internal static void UpdateJfw()
 	{
-		global::Module1.jfw = global::Module1.jfu * 0.016666666666666666;
+		jfw = jfu * 0.016666666666666666;
 	}
 
 	internal static void UpdateJfy()
 	{
-		global::Module1.jfy = global::Module1.jfw * 0.5;
+		jfy = jfw * 0.5;
 	}
 
 	internal static void UpdateJiw()
 	{
-		global::Module1.jiw = global::Module1.jjd * 0.001;
+		jiw = jjd * 0.001;
 	}
 
 	internal static void UpdateJjb()
 	{
-		global::Module1.jjb = global::Module1.jja * 0.016666666666666666;
+		jjb = jja * 0.016666666666666666;
 	}
 
 	internal static void UpdateJjd()
 	{
-		global::Module1.jjd = global::Module1.jjb * 0.016666666666666666;
+		jjd = jjb * 0.016666666666666666;
 	}
 
 	internal static void UpdateJjf()
 	{
-		global::Module1.jjf = global::Module1.jjd * 0.5;
+		jjf = jjd * 0.5;
 	}
 
 	internal static void UpdateJtr()
 	{
-		global::Module1.jtr = global::Module1.jtv * 0.5;
+		jtr = jtv * 0.5;
 	}
 
 	internal static void UpdateJtt()
 	{
-		global::Module1.jtt = global::Module1.jub * 0.5;
+		jtt = jub * 0.5;
 	}
 
 	internal static void UpdateJtv()
 	{
-		global::Module1.jtv = global::Module1.jub * 0.001;
+		jtv = jub * 0.001;
 	}
 
 	internal static void UpdateJtz()
 	{
-		global::Module1.jtz = global::Module1.jty * 0.016666666666666666;
+		jtz = jty * 0.016666666666666666;
 	}
 
 	internal static void UpdateJub()
 	{
-		global::Module1.jub = global::Module1.jtz * 0.016666666666666666;
+		jub = jtz * 0.016666666666666666;
 	}
 
 	internal static void UpdateJud()
 	{
-		global::Module1.jud = global::Module1.jub * 0.5;
+		jud = jub * 0.5;
 	}
 
 	internal static unsafe double ToDouble(ATL.COleDateTime* b)
@@ -575,92 +575,92 @@ internal partial class Module1
 
 	internal static void UpdateKbd()
 	{
-		global::Module1.kbd = global::Module1.kbn * 0.5;
+		kbd = kbn * 0.5;
 	}
 
 	internal static void UpdateKbf()
 	{
-		global::Module1.kbf = global::Module1.kbn * 0.001;
+		kbf = kbn * 0.001;
 	}
 
 	internal static void UpdateKbh()
 	{
-		global::Module1.kbh = global::Module1.kbf * 0.5;
+		kbh = kbf * 0.5;
 	}
 
 	internal static void UpdateKbl()
 	{
-		global::Module1.kbl = global::Module1.kbk * 0.016666666666666666;
+		kbl = kbk * 0.016666666666666666;
 	}
 
 	internal static void UpdateKbn()
 	{
-		global::Module1.kbn = global::Module1.kbl * 0.016666666666666666;
+		kbn = kbl * 0.016666666666666666;
 	}
 
 	internal static void UpdateKbp()
 	{
-		global::Module1.kbp = global::Module1.kbn * 0.5;
+		kbp = kbn * 0.5;
 	}
 
 	internal static void UpdateKes()
 	{
-		global::Module1.kes = global::Module1.key * 0.016666666666666666;
+		kes = key * 0.016666666666666666;
 	}
 
 	internal static void UpdateKeu()
 	{
-		global::Module1.keu = global::Module1.kes * 0.5;
+		keu = kes * 0.5;
 	}
 
 	internal static void UpdateKey()
 	{
-		global::Module1.key = global::Module1.kex * 0.016666666666666666;
+		key = kex * 0.016666666666666666;
 	}
 
 	internal static void UpdateKfp()
 	{
-		global::Module1.kfp = global::Module1.kfv * 0.5;
+		kfp = kfv * 0.5;
 	}
 
 	internal static void UpdateKft()
 	{
-		global::Module1.kft = global::Module1.kfs * 0.016666666666666666;
+		kft = kfs * 0.016666666666666666;
 	}
 
 	internal static void UpdateKfv()
 	{
-		global::Module1.kfv = global::Module1.kft * 0.016666666666666666;
+		kfv = kft * 0.016666666666666666;
 	}
 
 	internal static void UpdateKhs()
 	{
-		global::Module1.khs = global::Module1.kic * 0.001;
+		khs = kic * 0.001;
 	}
 
 	internal static void UpdateKhu()
 	{
-		global::Module1.khu = global::Module1.khs * 0.5;
+		khu = khs * 0.5;
 	}
 
 	internal static void UpdateKhw()
 	{
-		global::Module1.khw = global::Module1.kic * 0.5;
+		khw = kic * 0.5;
 	}
 
 	internal static void UpdateKia()
 	{
-		global::Module1.kia = global::Module1.khz * 0.016666666666666666;
+		kia = khz * 0.016666666666666666;
 	}
 
 	internal static void UpdateKic()
 	{
-		global::Module1.kic = global::Module1.kia * 0.016666666666666666;
+		kic = kia * 0.016666666666666666;
 	}
 
 	internal static void UpdateKie()
 	{
-		global::Module1.kie = global::Module1.kic * 0.5;
+		kie = kic * 0.5;
 	}
 
 	[SecurityCritical]
@@ -713,62 +713,62 @@ internal partial class Module1
 
 	internal static void UpdateKkh()
 	{
-		global::Module1.kkh = global::Module1.kkr * 0.5;
+		kkh = kkr * 0.5;
 	}
 
 	internal static void UpdateKkj()
 	{
-		global::Module1.kkj = global::Module1.kkr * 0.001;
+		kkj = kkr * 0.001;
 	}
 
 	internal static void UpdateKkl()
 	{
-		global::Module1.kkl = global::Module1.kkj * 0.5;
+		kkl = kkj * 0.5;
 	}
 
 	internal static void UpdateKkp()
 	{
-		global::Module1.kkp = global::Module1.kko * 0.016666666666666666;
+		kkp = kko * 0.016666666666666666;
 	}
 
 	internal static void UpdateKkr()
 	{
-		global::Module1.kkr = global::Module1.kkp * 0.016666666666666666;
+		kkr = kkp * 0.016666666666666666;
 	}
 
 	internal static void UpdateKkt()
 	{
-		global::Module1.kkt = global::Module1.kkr * 0.5;
+		kkt = kkr * 0.5;
 	}
 
 	internal static void UpdateKpv()
 	{
-		global::Module1.kpv = global::Module1.kqf * 0.5;
+		kpv = kqf * 0.5;
 	}
 
 	internal static void UpdateKpx()
 	{
-		global::Module1.kpx = global::Module1.kqf * 0.001;
+		kpx = kqf * 0.001;
 	}
 
 	internal static void UpdateKpz()
 	{
-		global::Module1.kpz = global::Module1.kpx * 0.5;
+		kpz = kpx * 0.5;
 	}
 
 	internal static void UpdateKqd()
 	{
-		global::Module1.kqd = global::Module1.kqc * 0.016666666666666666;
+		kqd = kqc * 0.016666666666666666;
 	}
 
 	internal static void UpdateKqf()
 	{
-		global::Module1.kqf = global::Module1.kqd * 0.016666666666666666;
+		kqf = kqd * 0.016666666666666666;
 	}
 
 	internal static void UpdateKqh()
 	{
-		global::Module1.kqh = global::Module1.kqf * 0.5;
+		kqh = kqf * 0.5;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -788,67 +788,67 @@ internal partial class Module1
 
 	internal static void UpdateKuk()
 	{
-		global::Module1.kuk = global::Module1.kuu * 0.5;
+		kuk = kuu * 0.5;
 	}
 
 	internal static void UpdateKum()
 	{
-		global::Module1.kum = global::Module1.kuu * 0.001;
+		kum = kuu * 0.001;
 	}
 
 	internal static void UpdateKuo()
 	{
-		global::Module1.kuo = global::Module1.kum * 0.5;
+		kuo = kum * 0.5;
 	}
 
 	internal static void UpdateKus()
 	{
-		global::Module1.kus = global::Module1.kur * 0.016666666666666666;
+		kus = kur * 0.016666666666666666;
 	}
 
 	internal static void UpdateKuu()
 	{
-		global::Module1.kuu = global::Module1.kus * 0.016666666666666666;
+		kuu = kus * 0.016666666666666666;
 	}
 
 	internal static void UpdateKuw()
 	{
-		global::Module1.kuw = global::Module1.kuu * 0.5;
+		kuw = kuu * 0.5;
 	}
 
 	internal static void UpdateKxo()
 	{
-		global::Module1.kxo = global::Module1.kxn * 0.016666666666666666;
+		kxo = kxn * 0.016666666666666666;
 	}
 
 	internal static void UpdateKxq()
 	{
-		global::Module1.kxq = global::Module1.kxo * 0.016666666666666666;
+		kxq = kxo * 0.016666666666666666;
 	}
 
 	internal static void UpdateKxs()
 	{
-		global::Module1.kxs = global::Module1.kxq * 0.5;
+		kxs = kxq * 0.5;
 	}
 
 	internal static void UpdateKys()
 	{
-		global::Module1.kys = global::Module1.kyz * 0.001;
+		kys = kyz * 0.001;
 	}
 
 	internal static void UpdateKyx()
 	{
-		global::Module1.kyx = global::Module1.kyw * 0.016666666666666666;
+		kyx = kyw * 0.016666666666666666;
 	}
 
 	internal static void UpdateKyz()
 	{
-		global::Module1.kyz = global::Module1.kyx * 0.016666666666666666;
+		kyz = kyx * 0.016666666666666666;
 	}
 
 	internal static void UpdateKzb()
 	{
-		global::Module1.kzb = global::Module1.kyz * 0.5;
+		kzb = kyz * 0.5;
 	}
 
 	internal static unsafe void SetHorizontalExtent(CListBox* b, int cxExtent)
@@ -880,17 +880,17 @@ internal partial class Module1
 
 	internal static void UpdateLdp()
 	{
-		global::Module1.ldp = global::Module1.ldv * 0.5;
+		ldp = ldv * 0.5;
 	}
 
 	internal static void UpdateLdt()
 	{
-		global::Module1.ldt = global::Module1.lds * 0.016666666666666666;
+		ldt = lds * 0.016666666666666666;
 	}
 
 	internal static void UpdateLdv()
 	{
-		global::Module1.ldv = global::Module1.ldt * 0.016666666666666666;
+		ldv = ldt * 0.016666666666666666;
 	}
 
 	internal static unsafe void SetRedraw(CWnd* b, int bRedraw)
@@ -900,97 +900,97 @@ internal partial class Module1
 
 	internal static void UpdateLev()
 	{
-		global::Module1.lev = global::Module1.lff * 0.001;
+		lev = lff * 0.001;
 	}
 
 	internal static void UpdateLex()
 	{
-		global::Module1.lex = global::Module1.lev * 0.5;
+		lex = lev * 0.5;
 	}
 
 	internal static void UpdateLez()
 	{
-		global::Module1.lez = global::Module1.lff * 0.5;
+		lez = lff * 0.5;
 	}
 
 	internal static void UpdateLfd()
 	{
-		global::Module1.lfd = global::Module1.lfc * 0.016666666666666666;
+		lfd = lfc * 0.016666666666666666;
 	}
 
 	internal static void UpdateLff()
 	{
-		global::Module1.lff = global::Module1.lfd * 0.016666666666666666;
+		lff = lfd * 0.016666666666666666;
 	}
 
 	internal static void UpdateLfh()
 	{
-		global::Module1.lfh = global::Module1.lff * 0.5;
+		lfh = lff * 0.5;
 	}
 
 	internal static void UpdateLfs()
 	{
-		global::Module1.lfs = global::Module1.lgf * 0.5;
+		lfs = lgf * 0.5;
 	}
 
 	internal static void UpdateLfx()
 	{
-		global::Module1.lfx = global::Module1.lgf * 0.001;
+		lfx = lgf * 0.001;
 	}
 
 	internal static void UpdateLfz()
 	{
-		global::Module1.lfz = global::Module1.lfx * 0.5;
+		lfz = lfx * 0.5;
 	}
 
 	internal static void UpdateLgd()
 	{
-		global::Module1.lgd = global::Module1.lgc * 0.016666666666666666;
+		lgd = lgc * 0.016666666666666666;
 	}
 
 	internal static void UpdateLgf()
 	{
-		global::Module1.lgf = global::Module1.lgd * 0.016666666666666666;
+		lgf = lgd * 0.016666666666666666;
 	}
 
 	internal static void UpdateLgh()
 	{
-		global::Module1.lgh = global::Module1.lgf * 0.5;
+		lgh = lgf * 0.5;
 	}
 
 	internal static void UpdateLlj()
 	{
-		global::Module1.llj = global::Module1.llq * 0.5;
+		llj = llq * 0.5;
 	}
 
 	internal static void UpdateLll()
 	{
-		global::Module1.lll = global::Module1.lma * 0.5;
+		lll = lma * 0.5;
 	}
 
 	internal static void UpdateLlq()
 	{
-		global::Module1.llq = global::Module1.lma * 0.001;
+		llq = lma * 0.001;
 	}
 
 	internal static void UpdateLls()
 	{
-		global::Module1.lls = global::Module1.llq * 0.5;
+		lls = llq * 0.5;
 	}
 
 	internal static void UpdateLlu()
 	{
-		global::Module1.llu = global::Module1.lma * 0.5;
+		llu = lma * 0.5;
 	}
 
 	internal static void UpdateLly()
 	{
-		global::Module1.lly = global::Module1.llx * 0.016666666666666666;
+		lly = llx * 0.016666666666666666;
 	}
 
 	internal static void UpdateLma()
 	{
-		global::Module1.lma = global::Module1.lly * 0.016666666666666666;
+		lma = lly * 0.016666666666666666;
 	}
 
 	internal static unsafe int GetDeviceCaps(CDC* b, int nIndex)
@@ -1005,87 +1005,87 @@ internal partial class Module1
 
 	internal static void UpdateLwr()
 	{
-		global::Module1.lwr = global::Module1.lwu * 0.5;
+		lwr = lwu * 0.5;
 	}
 
 	internal static void UpdateLwu()
 	{
-		global::Module1.lwu = global::Module1.lxb * 0.001;
+		lwu = lxb * 0.001;
 	}
 
 	internal static void UpdateLwz()
 	{
-		global::Module1.lwz = global::Module1.lwy * 0.016666666666666666;
+		lwz = lwy * 0.016666666666666666;
 	}
 
 	internal static void UpdateLxb()
 	{
-		global::Module1.lxb = global::Module1.lwz * 0.016666666666666666;
+		lxb = lwz * 0.016666666666666666;
 	}
 
 	internal static void UpdateLxd()
 	{
-		global::Module1.lxd = global::Module1.lxb * 0.5;
+		lxd = lxb * 0.5;
 	}
 
 	internal static void UpdateLyj()
 	{
-		global::Module1.lyj = global::Module1.lyt * 0.5;
+		lyj = lyt * 0.5;
 	}
 
 	internal static void UpdateLyl()
 	{
-		global::Module1.lyl = global::Module1.lyt * 0.001;
+		lyl = lyt * 0.001;
 	}
 
 	internal static void UpdateLyn()
 	{
-		global::Module1.lyn = global::Module1.lyl * 0.5;
+		lyn = lyl * 0.5;
 	}
 
 	internal static void UpdateLyr()
 	{
-		global::Module1.lyr = global::Module1.lyq * 0.016666666666666666;
+		lyr = lyq * 0.016666666666666666;
 	}
 
 	internal static void UpdateLyt()
 	{
-		global::Module1.lyt = global::Module1.lyr * 0.016666666666666666;
+		lyt = lyr * 0.016666666666666666;
 	}
 
 	internal static void UpdateLyv()
 	{
-		global::Module1.lyv = global::Module1.lyt * 0.5;
+		lyv = lyt * 0.5;
 	}
 
 	internal static void UpdateMgm()
 	{
-		global::Module1.mgm = global::Module1.mhf * 0.001;
+		mgm = mhf * 0.001;
 	}
 
 	internal static void UpdateMgo()
 	{
-		global::Module1.mgo = global::Module1.mgm * 0.5;
+		mgo = mgm * 0.5;
 	}
 
 	internal static void UpdateMgq()
 	{
-		global::Module1.mgq = global::Module1.mhf * 0.5;
+		mgq = mhf * 0.5;
 	}
 
 	internal static void UpdateMhd()
 	{
-		global::Module1.mhd = global::Module1.mhf * 0.5;
+		mhd = mhf * 0.5;
 	}
 
 	internal static void UpdateMhf()
 	{
-		global::Module1.mhf = global::Module1.mhj * 0.016666666666666666;
+		mhf = mhj * 0.016666666666666666;
 	}
 
 	internal static void UpdateMhj()
 	{
-		global::Module1.mhj = global::Module1.mhi * 0.016666666666666666;
+		mhj = mhi * 0.016666666666666666;
 	}
 
 	internal static unsafe sbyte* GetData(vc* b)
@@ -1189,72 +1189,72 @@ internal partial class Module1
 
 	internal static void UpdateMjq()
 	{
-		global::Module1.mjq = global::Module1.mjp * 0.016666666666666666;
+		mjq = mjp * 0.016666666666666666;
 	}
 
 	internal static void UpdateMjs()
 	{
-		global::Module1.mjs = global::Module1.mjq * 0.016666666666666666;
+		mjs = mjq * 0.016666666666666666;
 	}
 
 	internal static void UpdateMju()
 	{
-		global::Module1.mju = global::Module1.mjs * 0.5;
+		mju = mjs * 0.5;
 	}
 
 	internal static void UpdateMox()
 	{
-		global::Module1.mox = global::Module1.mpd * 0.016666666666666666;
+		mox = mpd * 0.016666666666666666;
 	}
 
 	internal static void UpdateMoz()
 	{
-		global::Module1.moz = global::Module1.mox * 0.5;
+		moz = mox * 0.5;
 	}
 
 	internal static void UpdateMpd()
 	{
-		global::Module1.mpd = global::Module1.mpc * 0.016666666666666666;
+		mpd = mpc * 0.016666666666666666;
 	}
 
 	internal static void UpdateMqk()
 	{
-		global::Module1.mqk = global::Module1.mqv * 0.001;
+		mqk = mqv * 0.001;
 	}
 
 	internal static void UpdateMqm()
 	{
-		global::Module1.mqm = global::Module1.mqk * 0.5;
+		mqm = mqk * 0.5;
 	}
 
 	internal static void UpdateMqt()
 	{
-		global::Module1.mqt = global::Module1.mqs * 0.016666666666666666;
+		mqt = mqs * 0.016666666666666666;
 	}
 
 	internal static void UpdateMqv()
 	{
-		global::Module1.mqv = global::Module1.mqt * 0.016666666666666666;
+		mqv = mqt * 0.016666666666666666;
 	}
 
 	internal static void UpdateMqx()
 	{
-		global::Module1.mqx = global::Module1.mqv * 0.5;
+		mqx = mqv * 0.5;
 	}
 
 	internal static void UpdateMsw()
 	{
-		global::Module1.msw = global::Module1.msv * 0.016666666666666666;
+		msw = msv * 0.016666666666666666;
 	}
 
 	internal static void UpdateMsy()
 	{
-		global::Module1.msy = global::Module1.msw * 0.016666666666666666;
+		msy = msw * 0.016666666666666666;
 	}
 
 	internal static void UpdateMta()
 	{
-		global::Module1.mta = global::Module1.msy * 0.5;
+		mta = msy * 0.5;
 	}
 
 	internal static unsafe void OnKeyDown(CWnd* b, uint nChar, uint nRepCnt, uint nFlags)
@@ -1350,17 +1350,17 @@ internal partial class Module1
 
 	internal static void UpdateMxw()
 	{
-		global::Module1.mxw = global::Module1.mxv * 0.016666666666666666;
+		mxw = mxv * 0.016666666666666666;
 	}
 
 	internal static void UpdateMxy()
 	{
-		global::Module1.mxy = global::Module1.mxw * 0.016666666666666666;
+		mxy = mxw * 0.016666666666666666;
 	}
 
 	internal static void UpdateMya()
 	{
-		global::Module1.mya = global::Module1.mxy * 0.5;
+		mya = mxy * 0.5;
 	}
 
 	internal static unsafe int* GetData(vi* b)
@@ -1458,32 +1458,32 @@ internal partial class Module1
 
 	internal static void UpdateMys()
 	{
-		global::Module1.mys = global::Module1.myr * 0.016666666666666666;
+		mys = myr * 0.016666666666666666;
 	}
 
 	internal static void UpdateMyu()
 	{
-		global::Module1.myu = global::Module1.mys * 0.016666666666666666;
+		myu = mys * 0.016666666666666666;
 	}
 
 	internal static void UpdateMyw()
 	{
-		global::Module1.myw = global::Module1.myu * 0.5;
+		myw = myu * 0.5;
 	}
 
 	internal static void UpdateNbs()
 	{
-		global::Module1.nbs = global::Module1.nbr * 0.016666666666666666;
+		nbs = nbr * 0.016666666666666666;
 	}
 
 	internal static void UpdateNbu()
 	{
-		global::Module1.nbu = global::Module1.nbs * 0.016666666666666666;
+		nbu = nbs * 0.016666666666666666;
 	}
 
 	internal static void UpdateNbw()
 	{
-		global::Module1.nbw = global::Module1.nbu * 0.5;
+		nbw = nbu * 0.5;
 	}
 
 	internal static unsafe void OnSizing(CWnd* b, uint nSide, tagRECT* lpRect)
