@@ -363,16 +363,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void SetFont(CWnd* b, CFont* pFont, int bRedraw)
 	{
-		uint c;
-		if (pFont == null)
-		{
-			c = 0u;
-		}
-		else
-		{
-			c = *(uint*)((byte*)pFont + 4);
-		}
-		SendMessageA(*(HWND__**)((byte*)b + 32), 48u, c, bRedraw);
+		SendMessageA(*(HWND__**)((byte*)b + 32), 48u, pFont == null ? 0u : *(uint*)((byte*)pFont + 4), bRedraw);
 	}
 
 	internal static unsafe HWND__* GetNextWindow(HWND__* hWnd, uint nDirection)
@@ -561,7 +552,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe ATL.COleDateTimeSpan* SetDateTimeSpan(ATL.COleDateTimeSpan* b, int lDays, int nHours, int nMins, int nSecs)
 	{
-		double num = (double)nHours / 24.0 + (double)lDays + (double)nMins / 1440.0 + (double)nSecs / 86400.0;
+		double num = nHours / 24.0 + lDays + nMins / 1440.0 + nSecs / 86400.0;
 		*(double*)b = num;
 		*(int*)((byte*)b + 8) = 0;
 		// Spans beyond ±3615897 days are flagged invalid (status 1) in the int at offset 8.
@@ -667,8 +658,7 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal static unsafe void FreeWorkbookSetHandle(ui* b)
 	{
-		IntPtr c = new IntPtr(*(int*)b);
-		GCHandle h = (GCHandle)c;
+		GCHandle h = GCHandle.FromIntPtr(new IntPtr(*(int*)b));
 		h.Free();
 		*(int*)b = 0;
 	}
@@ -677,8 +667,7 @@ internal partial class Module1
 	[SecurityCritical]
 	internal static unsafe ui* SetWorkbookSet(ui* b, SpreadsheetGear.IWorkbookSet t)
 	{
-		IntPtr c = new IntPtr(*(int*)b);
-		GCHandle h = (GCHandle)c;
+		GCHandle h = GCHandle.FromIntPtr(new IntPtr(*(int*)b));
 		h.Target = t;
 		return b;
 	}
@@ -686,8 +675,7 @@ internal partial class Module1
 	[SecuritySafeCritical]
 	internal static unsafe SpreadsheetGear.IWorkbookSet GetWorkbookSet(ui* b)
 	{
-		IntPtr c = new IntPtr(*(int*)b);
-		GCHandle h = (GCHandle)c;
+		GCHandle h = GCHandle.FromIntPtr(new IntPtr(*(int*)b));
 		return (SpreadsheetGear.IWorkbookSet)h.Target;
 	}
 
@@ -695,8 +683,7 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal static unsafe void FreeWorkbookHandle(uj* b)
 	{
-		IntPtr c = new IntPtr(*(int*)b);
-		GCHandle h = (GCHandle)c;
+		GCHandle h = GCHandle.FromIntPtr(new IntPtr(*(int*)b));
 		h.Free();
 		*(int*)b = 0;
 	}
@@ -705,8 +692,7 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal static unsafe uj* SetWorkbook(uj* b, SpreadsheetGear.IWorkbook t)
 	{
-		IntPtr c = new IntPtr(*(int*)b);
-		GCHandle h = (GCHandle)c;
+		GCHandle h = GCHandle.FromIntPtr(new IntPtr(*(int*)b));
 		h.Target = t;
 		return b;
 	}
@@ -774,16 +760,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool NotEqual(sbyte* psz1, ATL.bb* str2)
 	{
-		int result;
-		if (abft(str2, psz1) == 0)
-		{
-			result = 0;
-		}
-		else
-		{
-			result = 1;
-		}
-		return (byte)result != 0;
+		return abft(str2, psz1) != 0;
 	}
 
 	internal static void UpdateKuk()
@@ -1000,7 +977,7 @@ internal partial class Module1
 
 	internal static unsafe int CreateBitmap(CBitmap* b, int nWidth, int nHeight, uint nPlanes, uint nBitcount, void* lpBits)
 	{
-		return abhp((CGdiObject*)b, (void*)CreateBitmap(nWidth, nHeight, nPlanes, nBitcount, lpBits));
+		return abhp((CGdiObject*)b, CreateBitmap(nWidth, nHeight, nPlanes, nBitcount, lpBits));
 	}
 
 	internal static void UpdateLwr()
@@ -1106,8 +1083,7 @@ internal partial class Module1
 		}
 		else
 		{
-			uint num = abke(c);
-			aagn(b, (int)num, -1);
+			aagn(b, (int)abke(c), -1);
 		}
 		SerializeElements(c, *(sbyte**)((byte*)b + 4), *(int*)((byte*)b + 8));
 	}
@@ -1313,16 +1289,7 @@ internal partial class Module1
 			{
 				HINSTANCE__* library = LoadLibraryA(abkj((ATL.bd*)name));
 				*(HINSTANCE__**)((byte*)b + 4) = library;
-				int loaded;
-				if (library == null)
-				{
-					loaded = 0;
-				}
-				else
-				{
-					loaded = 1;
-				}
-				*(sbyte*)((byte*)b + 8) = (sbyte)loaded;
+				*(sbyte*)((byte*)b + 8) = (sbyte)(library == null ? 0 : 1);
 			}
 		}
 		return *(HINSTANCE__**)((byte*)b + 4);
@@ -1395,8 +1362,7 @@ internal partial class Module1
 		}
 		else
 		{
-			uint num = abke(c);
-			aaih(b, (int)num, -1);
+			aaih(b, (int)abke(c), -1);
 		}
 		SerializeElements(c, *(int**)((byte*)b + 4), *(int*)((byte*)b + 8));
 	}

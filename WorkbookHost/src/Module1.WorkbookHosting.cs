@@ -269,7 +269,7 @@ internal partial class Module1
 
     internal static unsafe int CreateSysColorBrush(CBrush* brush, int nIndex)
     {
-        return abhp((CGdiObject*)brush, (void*)GetSysColorBrush(nIndex));
+        return abhp((CGdiObject*)brush, GetSysColorBrush(nIndex));
     }
 
     internal static void InitializeOfw()
@@ -1022,7 +1022,7 @@ internal partial class Module1
 
     internal static unsafe CBrush* GetBrushFromHandle(HBRUSH__* hBrush)
     {
-        return (CBrush*)abhq((void*)hBrush);
+        return (CBrush*)abhq(hBrush);
     }
 
     internal static unsafe void LogicalToDevice(CDC* dc, tagPOINT* lpPoints, int nCount)
