@@ -221,7 +221,6 @@ namespace MelmeVia.WorkbookControlLibrary
             
             dlg.Close();
             dlg.Dispose();
-            dlg = null;
         }
 
         /// <summary>
@@ -241,8 +240,8 @@ namespace MelmeVia.WorkbookControlLibrary
                         return;
                 
                     // One order applies to every key.
-                    SpreadsheetGear.SortOrder Order = dlg.Order == true ? SpreadsheetGear.SortOrder.Ascending : SpreadsheetGear.SortOrder.Descending;
-                    SortOrientation SortBy = dlg.SortByRows == true ? SortOrientation.Rows : SortOrientation.Columns;
+                    SpreadsheetGear.SortOrder Order = dlg.Order ? SpreadsheetGear.SortOrder.Ascending : SpreadsheetGear.SortOrder.Descending;
+                    SortOrientation SortBy = dlg.SortByRows ? SortOrientation.Rows : SortOrientation.Columns;
 
                     List<SortKey> sortkeys = new List<SortKey>();
 
@@ -301,7 +300,6 @@ namespace MelmeVia.WorkbookControlLibrary
 
             dlg.Close();
             dlg.Dispose();
-            dlg = null;
         }
 
         /// <summary>
@@ -329,7 +327,6 @@ namespace MelmeVia.WorkbookControlLibrary
 
             dlg.Close();
             dlg.Dispose();
-            dlg = null;
         }
 
         public void EditDelete()
@@ -503,23 +500,23 @@ namespace MelmeVia.WorkbookControlLibrary
                         if (ccc is TreeView)
                         {
                             tv = (TreeView)ccc;
-                            TreeNode workbooksetNode = null;
+                            TreeNode foundNode = null;
                             foreach (TreeNode n in tv.Nodes)
                             {
-                                workbooksetNode = FindTreeNodeByText(n, NodeName);
-                                if (workbooksetNode != null)
+                                foundNode = FindTreeNodeByText(n, NodeName);
+                                if (foundNode != null)
                                     break;
                             }
-                            if (workbooksetNode != null)
+                            if (foundNode != null)
                             {
                                 TreeNode selNode = null;
                                 if (SubNodeName.Length == 0)
-                                    selNode = workbooksetNode;
+                                    selNode = foundNode;
                                 else
                                 {
                                     // The sub-node is searched only among descendants of the node
                                     // already found.
-                                    foreach (TreeNode n in workbooksetNode.Nodes)
+                                    foreach (TreeNode n in foundNode.Nodes)
                                     {
                                         selNode = FindTreeNodeByText(n, SubNodeName);
                                         if (selNode != null)
@@ -599,10 +596,8 @@ namespace MelmeVia.WorkbookControlLibrary
             // sheet's own setting.
             get
             {
-                bool grid = true;
                 IWorksheetWindowInfo wvInfo = m_WorkbookView.ActiveWorksheetWindowInfo;
-                grid = wvInfo.DisplayGridlines;
-                return grid;
+                return wvInfo.DisplayGridlines;
             }
             set
             {
@@ -616,10 +611,8 @@ namespace MelmeVia.WorkbookControlLibrary
         {
             get
             {
-                bool row = false;
                 IWorksheetWindowInfo wvInfo = m_WorkbookView.ActiveWorksheetWindowInfo;
-                row = wvInfo.DisplayHeadings;
-                return row;
+                return wvInfo.DisplayHeadings;
             }
             set
             {
