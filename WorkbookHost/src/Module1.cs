@@ -476,7 +476,7 @@ internal partial class Module1
     unsafe static internal void zrp(CDC* b, tagRECT* lpRect, CBrush* pBrush)
     {
         // A null brush passes a null handle through rather than being dereferenced.
-        FillRect(*(int*)((IntPtr)b + 4), lpRect, pBrush == null ? null : (HBRUSH__*)*(int*)((IntPtr)pBrush + 4));
+        FillRect(*(int*)((IntPtr)b + 4), lpRect, zvf(pBrush));
     }
 
     unsafe static internal CSize* zru(CSize* b)
@@ -888,9 +888,7 @@ internal partial class Module1
 
     unsafe static internal int zuv(CRgn* b, CRgn* pRgn1, CRgn* pRgn2, int nCombineMode)
     {
-        return CombineRgn(*(int*)((IntPtr)b + 4),
-            pRgn1 == null ? null : (HRGN__*)*(int*)((IntPtr)pRgn1 + 4),
-            pRgn2 == null ? null : (HRGN__*)*(int*)((IntPtr)pRgn2 + 4), nCombineMode);
+        return CombineRgn(*(int*)((IntPtr)b + 4), ztq(pRgn1), ztq(pRgn2), nCombineMode);
     }
 
     unsafe static internal void zuz()
@@ -1238,7 +1236,7 @@ internal partial class Module1
 
     unsafe static internal CBitmap* zxj(CDC* b, CBitmap* pBitmap)
     {
-        return (CBitmap*)abjn(*(int*)((IntPtr)b + 4), pBitmap == null ? null : (void*)*(int*)((IntPtr)pBitmap + 4));
+        return (CBitmap*)abjn(*(int*)((IntPtr)b + 4), ztu((CGdiObject*)pBitmap));
     }
 
     unsafe static internal int zxk(CBitmap* b, uint nIDResource)
